@@ -1,0 +1,7 @@
+namespace Framework.ActorComponents
+{
+    /// <summary>
+    /// Input key states.
+    /// </summary>
+    public enum KeyState { Pressed, Released, Up, Down }
+}

@@ -1,0 +1,7 @@
+namespace Framework.Entities
+{
+    /// <summary>
+    /// Callback that receives an action.
+    /// </summary>
+    public delegate void ActionHandler(CoreAction action);
+}

@@ -1,0 +1,7 @@
+namespace Framework.PlasmaStateSystem
+{
+    /// <summary>
+    /// Called on leaving a state.
+    /// </summary>
+    public delegate void ExitAction();
+}

@@ -1,0 +1,10 @@
+namespace Framework.PlasmaStateSystem
+{
+    /// <summary>
+    /// Receives a spark.
+    /// </summary>
+    public interface Ignitable
+    {
+        void Ignite(Sparklike spark);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Framework.PlasmaStateSystem
+{
+    /// <summary>
+    /// Updated every tick.
+    /// </summary>
+    public interface Updatable
+    {
+        void Update();
+    }
+}
