@@ -11,7 +11,7 @@ using UnityStandardAssets.ImageEffects;
 /// </summary>
 public class AlchemistShadowAbility : CoreBehaviour
 {
-    public UnityTimer shadowTime = new UnityTimer(5);
+    public UnityTimer shadowTime = new UnityTimer(5, false);
     ScaleModifier stealthModifier = new ScaleModifier(0.1f);
     bool shadowActive;
 

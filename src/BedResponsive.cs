@@ -5,7 +5,7 @@ using Framework.Utility;
 /// </summary>
 public class BedResponsive : Responsive
 {
-    private UnityTimer respondTimer = new UnityTimer(3);
+    private UnityTimer respondTimer = new UnityTimer(3, false);
     private bool responding;
 
     protected override void InnerAwake()

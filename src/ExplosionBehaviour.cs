@@ -1,5 +1,6 @@
 using UnityEngine;
 using Framework.Entities;
+using Framework.Extensions;
 using Framework.Utility;
 
 public class ExplosionBehaviour : CoreBehaviour 

@@ -1,6 +1,5 @@
 using Framework;
 using Framework.Extensions;
-using Framework.Services;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Framework.Actor;
 using Framework.Entities;
 
 namespace Framework.ActorComponents

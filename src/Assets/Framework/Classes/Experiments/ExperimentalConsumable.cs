@@ -48,8 +48,8 @@ namespace Assets.Framework.Classes.Experiments
     public class ExperimentalConsumable : CoreBehaviour
     {
         /// <summary>
-        /// false gives MaxJumpCount a shift of +1 with a third argument of 5. true gives WalkSpeed
-        /// a scale of 2 with 3.
+        /// false gives MaxJumpCount a shift of +1 for 5 s. true gives WalkSpeed a scale of 2 for
+        /// 3 s.
         /// </summary>
         public bool type = false;
 
@@ -62,11 +62,11 @@ namespace Assets.Framework.Classes.Experiments
 
             if (type)
             {
-                consumed = ExposedInteract(new ApplyStatEffect(this, new StatEffect(StatType.WalkSpeed, new ScaleModifier(2f), 3f)));
+                consumed = ExposedInteract(new ApplyStatEffect(this, new StatEffect(new StatModifiers { { StatType.WalkSpeed, new ScaleModifier(2f) } }, 3f)));
             }
             else
             {
-                consumed = ExposedInteract(new ApplyStatEffect(this, new StatEffect(StatType.MaxJumpCount, new ShiftModifier(1f), 5f)));
+                consumed = ExposedInteract(new ApplyStatEffect(this, new StatEffect(new StatModifiers { { StatType.MaxJumpCount, new ShiftModifier(1f) } }, 5f)));
             }
 
             // The pickup is destroyed only if some exposed component handled the effect; otherwise

@@ -1,0 +1,9 @@
+namespace Framework.DataHandling
+{
+    /// <summary>
+    /// Adds nothing to ObjectDataMap.
+    /// </summary>
+    public class DataCollection : GuardianSaveSystem.ObjectDataMap
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Framework.InteractionSystem
+{
+    /// <summary>
+    /// Anything sent between interactables; it knows its sender.
+    /// </summary>
+    public interface Actionlike : Receivable
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using Framework.ActorComponents;
+using Framework.Entities;
+
+namespace Framework.ItemSystem
+{
+    /// <summary>
+    /// Sent by an ItemSlot to the object it spawned for an item, with the item and the slot.
+    /// </summary>
+    public class SetupItemProperties : ItemTransfer
+    {
+        private ItemSlot slot;
+
+        public SetupItemProperties(CoreBehaviour sender, Itemlike item, ItemSlot slot) : base(sender, item)
+        {
+            this.slot = slot;
+        }
+
+        public ItemSlot GetSlot()
+        {
+            return slot;
+        }
+    }
+}

@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using System.Linq;
+using Framework.ActorComponents;
+using Framework.ItemSystem;
+using Framework.PlasmaStateSystem;
+using UnityEngine;
+using Xunit;
+
+public class StateMachineTests
+{
+    class Hop : Spark { }
+    class Drop : Spark { }
+    class BigDrop : Drop { }
+    class Land : Spark { }
+
+    readonly List<string> log = new List<string>();
+    readonly State main, ground, stand, walk, air, jump, fall;
+    readonly StateMachine machine = new StateMachine();
+
+    public StateMachineTests()
+    {
+        main = S("main");
+        ground = S("ground", main); stand = S("stand", ground); walk = S("walk", ground);
+        air = S("air", main); jump = S("jump", air); fall = S("fall", air);
+        ground.SetInitialStates(stand);
+        air.SetInitialStates(fall);
+        main.SetInitialStates(ground);
+    }
+
+    State S(string name, State superstate = null)
+    {
+        return new State(name, entryNode: superstate, enterAction: () => log.Add("+" + name),
+            updateAction: () => log.Add("~" + name), exitAction: () => log.Add("-" + name));
+    }
+
+    string Log() { string text = string.Join(" ", log); log.Clear(); return text; }
+    static string Names(Statelike[] states) { return string.Join(",", states.Select(s => s.ToString())); }
+
+    [Fact]
+    public void ItemSlotEquipsOverAHeldItemAndUnequips()
+    {
+        Stage.Reset();
+        GameObject gun = new GameObject("Gun");
+        gun.SetActive(false);
+        Resources.Register("Gun", gun);
+        ItemSlot slot = new GameObject("Player").AddComponent<ItemSlot>();
+        Stage.Frame();
+
+        slot.SelfInteract(new EquipItemInput(slot, new Item("Gun")));
+        GameObject first = slot.itemGameObject;
+        Assert.Equal("Idle", Names(slot.GetState()));
+        Assert.Same(slot.transform, first.transform.parent);
+
+        slot.SelfInteract(new EquipItemInput(slot, new Item("Gun")));
+        Stage.Frame();
+        Assert.True(first == null);
+        Assert.True(slot.itemGameObject != null);
+
+        slot.SelfInteract(new UnequipItemInput(slot));
+        slot.SelfInteract(new UnequipItemInput(slot));
+        Stage.Frame();
+        Assert.Equal("Empty", Names(slot.GetState()));
+        Assert.True(slot.itemGameObject == null);
+    }
+
+    [Fact]
+    public void InitialStatesEnterDownToParallelLeavesAndUpdateOutermostFirst()
+    {
+        State mood = S("mood", main), calm = S("calm", mood);
+        mood.SetInitialStates(calm);
+        main.SetInitialStates(ground, mood);
+
+        machine.SetInitialState(main);
+        Assert.Equal("+main +ground +stand +mood +calm", Log());
+        Assert.Equal("stand,calm", Names(machine.GetState()));
+        Assert.True(machine.HasState(ground) && machine.HasState(main) && machine.HasState(calm));
+        Assert.False(machine.HasState(air));
+
+        machine.Update();
+        Assert.Equal("~main ~ground ~stand ~mood ~calm", Log());
+    }
+
+    [Fact]
+    public void NestedTransitionsLeaveUpToTheCommonSuperstateAndEnterDownToLeaves()
+    {
+        State mood = S("mood", main), calm = S("calm", mood), glad = S("glad", calm), sad = S("sad", mood);
+        calm.SetInitialStates(glad);
+        main.SetInitialStates(ground, mood);
+        stand.SetTransition<Hop>(walk);
+        ground.SetTransition<Hop>(air);
+        ground.SetTransition<Drop>(air);
+        fall.SetTransition<Land>(ground);
+        calm.SetTransition<Land>(sad);
+        machine.SetInitialState(main);
+        Log();
+
+        machine.Ignite(new Hop());
+        Assert.Equal("-stand +walk", Log());
+        machine.Ignite(new Drop());
+        Assert.Equal("-walk -ground +air +fall", Log());
+        Assert.True(machine.HasState(glad));
+
+        // Each leaf fires the spark: both regions move, and a superstate handling it for two
+        // leaves moves once.
+        machine.Ignite(new Land());
+        Assert.Equal("-fall -air +ground +stand -glad -calm +sad", Log());
+        Assert.Equal("stand,sad", Names(machine.GetState()));
+    }
+
+    [Fact]
+    public void ConditionsAreAskedAtEachSparkAndAFailingOneLeavesItToASuperstate()
+    {
+        bool open = false;
+        stand.SetTransition<Hop>(walk, () => open);
+        ground.SetTransition<Hop>(air);
+        fall.SetTransition<Land>(ground);
+        machine.SetInitialState(main);
+
+        machine.Ignite(new Hop());
+        Assert.Equal("fall", Names(machine.GetState()));
+        machine.Ignite(new Land());
+        open = true;
+        machine.Ignite(new Hop());
+        Assert.Equal("walk", Names(machine.GetState()));
+    }
+
+    [Fact]
+    public void ATransitionToTheCurrentStateOrASuperstateReentersIt()
+    {
+        ground.SetTransition<Hop>(jump);
+        jump.SetTransition<Hop>(jump);
+        jump.SetTransition<Land>(air);
+        main.SetTransition<Drop>(stand);
+        machine.SetInitialState(main);
+        machine.Ignite(new Hop());
+        Log();
+
+        machine.Ignite(new Hop());
+        Assert.Equal("-jump +jump", Log());
+        machine.Ignite(new Land());
+        Assert.Equal("-jump -air +air +fall", Log());
+        // Set on the outermost state, it takes any leaf out.
+        machine.Ignite(new Drop());
+        Assert.Equal("stand", Names(machine.GetState()));
+        Assert.Contains("-air", log);
+    }
+
+    [Fact]
+    public void ASparkNothingHandlesChangesNothing()
+    {
+        stand.SetTransition<Drop>(walk);
+        machine.SetInitialState(main);
+        Log();
+
+        machine.Ignite(new Hop());
+        machine.Ignite(new BigDrop());
+        Assert.Equal("", Log());
+        Assert.Equal("stand", Names(machine.GetState()));
+    }
+}
