@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -17,21 +18,15 @@ namespace Example
     {
         public const float FrameTime = 0.02f;
 
-        static Runner()
-        {
-            // The screen: a UI Text that changes while its object is shown.
-            Text.changed += text =>
-            {
-                if (text.gameObject.activeInHierarchy)
-                {
-                    Console.WriteLine("[" + text.gameObject.name + "] " + text.text);
-                }
-            };
-        }
+        /// <summary>
+        /// The screen as the last frame left it: each shown UI Text and its text.
+        /// </summary>
+        static Dictionary<Text, string> screen = new Dictionary<Text, string>();
 
         public static void Load(string scene)
         {
             Stage.Reset();
+            screen.Clear();
             switch (scene)
             {
                 case "village": VillageScene.Build(); break;
@@ -45,7 +40,25 @@ namespace Example
             for (int i = 0; i < count; i++)
             {
                 Stage.Frame(FrameTime);
+                ShowScreen();
             }
+        }
+
+        /// <summary>
+        /// Prints each UI Text that came into view or changed its text during the frame.
+        /// </summary>
+        static void ShowScreen()
+        {
+            Dictionary<Text, string> shown = new Dictionary<Text, string>();
+            foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+            {
+                if (!screen.TryGetValue(text, out string before) || before != text.text)
+                {
+                    Console.WriteLine("[" + text.gameObject.name + "] " + text.text);
+                }
+                shown[text] = text.text;
+            }
+            screen = shown;
         }
 
         public static void Execute(string line)

@@ -100,14 +100,15 @@ namespace Example
             journalTrigger.entryFile = "WellEntry";
             journalTrigger.activationDay = 2;
             GameObject doorExit = Make("DoorExit", new Vector3(-12, 0.5f, 12));
-            Box("Door", new Vector3(-12, 0.5f, 0), new Vector3(1, 2, 1), true).AddComponent<DoorTrigger>().target = doorExit.transform;
+            GameObject door = Box("Door", new Vector3(-12, 0.5f, 0), new Vector3(1, 2, 1), true);
+            door.AddComponent<DoorTrigger>().target = doorExit.transform;
             GameObject platform = Box("Platform", new Vector3(15, 1, -10), new Vector3(3, 0.5f, 3), false);
             Rigidbody platformBody = platform.AddComponent<Rigidbody>();
             platformBody.useGravity = false;
             platformBody.mass = 1000;
             platform.AddComponent<MovingPlatform>().positions = new[] { new Vector3(15, 1, -10), new Vector3(15, 1, -16), new Vector3(21, 1, -16) };
 
-            foreach (GameObject gameObject in new[] { journalObject, journalScreen, fade, player, items, dayDirector, spawn, maroPlace, maroFreePlace, watchers, well, doorExit, platform })
+            foreach (GameObject gameObject in new[] { journalObject, journalScreen, fade, player, items, dayDirector, spawn, maroPlace, maroFreePlace, watchers, well, doorExit, door, platform })
             {
                 gameObject.SetActive(true);
             }

@@ -27,6 +27,10 @@ namespace UnityEngine
             {
                 var c = (Component)Activator.CreateInstance(type, true);
                 c.owner = gameObject;
+                // As the engine's serialiser does, a public string field starts empty, never null.
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+                    if (field.FieldType == typeof(string) && field.GetValue(c) == null)
+                        field.SetValue(c, "");
                 return c;
             }
             finally

@@ -81,12 +81,11 @@ public class ActionTests
         Ear other = new GameObject("B").AddComponent<Ear>();
         Stage.Frame();
 
+        // The sibling, exposed to the mouth at Start, is left to SelfInteract.
         Assert.False(mouth.ExposedInteract(new Ping(mouth)));
 
         other.gameObject.RequestExpose(mouth);
-        a.RequestExpose(mouth);
         Assert.True(mouth.ExposedInteract(new Ping(mouth)));
-        // Receivers on the sender's own object are left to SelfInteract.
         Assert.Equal(new[] { 0, 1 }, new[] { sibling.heard.Count, other.heard.Count });
 
         // Interact goes to exposed receivers only when its own object handled nothing.
@@ -127,6 +126,7 @@ public class ActionTests
         Assert.False(mouth.Announce(new Ping(mouth)));
 
         new GameObject("Services").AddComponent<ServiceProvider>();
+        Assert.IsType<ActionMediator>(ServiceLocator<ActionMediator, NullActionMediator>.Get());
         Town town = new GameObject("Town").AddComponent<Town>();
         Ear ear = new GameObject("B").AddComponent<Ear>();
         // A handler that brings in a new subscriber during the broadcast, as a new day's villager does.

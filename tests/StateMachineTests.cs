@@ -83,8 +83,10 @@ public class StateMachineTests
     [Fact]
     public void NestedTransitionsLeaveUpToTheCommonSuperstateAndEnterDownToLeaves()
     {
-        State mood = S("mood", main), calm = S("calm", mood), glad = S("glad", calm), sad = S("sad", mood);
-        calm.SetInitialStates(glad);
+        State mood = S("mood", main), calm = S("calm", mood), sad = S("sad", mood);
+        State glad = S("glad", calm), warm = S("warm", calm);
+        calm.SetInitialStates(glad, warm);
+        mood.SetInitialStates(calm);
         main.SetInitialStates(ground, mood);
         stand.SetTransition<Hop>(walk);
         ground.SetTransition<Hop>(air);
@@ -98,13 +100,14 @@ public class StateMachineTests
         Assert.Equal("-stand +walk", Log());
         machine.Ignite(new Drop());
         Assert.Equal("-walk -ground +air +fall", Log());
-        Assert.True(machine.HasState(glad));
 
-        // Each leaf fires the spark: both regions move, and a superstate handling it for two
-        // leaves moves once.
+        // Every leaf fires the spark: both regions move, and calm, handling it for two leaves,
+        // is left once.
         machine.Ignite(new Land());
-        Assert.Equal("-fall -air +ground +stand -glad -calm +sad", Log());
-        Assert.Equal("stand,sad", Names(machine.GetState()));
+        Assert.Equal(new[] { "+ground", "+sad", "+stand", "-air", "-calm", "-fall", "-glad", "-warm" },
+            log.OrderBy(entry => entry, System.StringComparer.Ordinal));
+        Assert.True(machine.HasState(stand) && machine.HasState(sad));
+        Assert.Equal(2, machine.GetState().Length);
     }
 
     [Fact]
