@@ -79,6 +79,7 @@ namespace Example
             Rigidbody platformBody = platform.AddComponent<Rigidbody>();
             platformBody.useGravity = false;
             platformBody.mass = 1000;
+            platformBody.drag = 5;
             platform.AddComponent<MovingPlatform>().positions = new[] { new Vector3(10, 1, -10), new Vector3(10, 1, -16), new Vector3(16, 1, -16) };
 
             foreach (GameObject gameObject in new[] { ground, step, wall, crate, player, camera, boom, jumpConsumable, speedConsumable, timer, componentTest, saver, explosion, animated, mainCamera, bar, platform })

@@ -106,6 +106,7 @@ namespace Example
             Rigidbody platformBody = platform.AddComponent<Rigidbody>();
             platformBody.useGravity = false;
             platformBody.mass = 1000;
+            platformBody.drag = 5;
             platform.AddComponent<MovingPlatform>().positions = new[] { new Vector3(15, 1, -10), new Vector3(15, 1, -16), new Vector3(21, 1, -16) };
 
             foreach (GameObject gameObject in new[] { journalObject, journalScreen, fade, player, items, dayDirector, spawn, maroPlace, maroFreePlace, watchers, well, doorExit, door, platform })

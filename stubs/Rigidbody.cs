@@ -11,6 +11,8 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public float mass = 1f;
+        /// <summary>Linear drag: each step takes drag × dt of the velocity away, as the engine's does.</summary>
+        public float drag;
         public bool useGravity = true;
         public bool isKinematic;
 
@@ -55,6 +57,7 @@ namespace UnityEngine
             if (useGravity)
                 acceleration += Physics.gravity;
             velocity += acceleration * dt + velocityChange;
+            velocity *= Math.Max(0f, 1f - drag * dt);
             transform.position += velocity * dt;
         }
 
