@@ -52,7 +52,8 @@ namespace Example
             Dictionary<Text, string> shown = new Dictionary<Text, string>();
             foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
             {
-                if (!screen.TryGetValue(text, out string before) || before != text.text)
+                // An empty text shows nothing.
+                if (text.text != "" && (!screen.TryGetValue(text, out string before) || before != text.text))
                 {
                     Console.WriteLine("[" + text.gameObject.name + "] " + text.text);
                 }
@@ -134,13 +135,25 @@ namespace Example
                 return "No active object " + objectName + "\n";
             }
 
-            string text = gameObject.name + " at " + gameObject.transform.position + "\n";
+            string text = gameObject.name + " at " + gameObject.transform.position + ", scale " + gameObject.transform.localScale + "\n";
             foreach (Component component in gameObject.GetComponents<Component>())
             {
+                if (component is Transform)
+                {
+                    continue;
+                }
                 text += "  " + component.GetType().Name + "\n";
                 foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
                     text += "    " + field.Name + " = " + Format(field.GetValue(component), true) + "\n";
+                }
+                // The engine's own components keep their settings, such as enabled, in properties.
+                foreach (PropertyInfo property in component.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    if (property.CanWrite && property.Name != "name" && property.DeclaringType.Assembly == typeof(Component).Assembly)
+                    {
+                        text += "    " + property.Name + " = " + Format(property.GetValue(component), true) + "\n";
+                    }
                 }
             }
             return text;
