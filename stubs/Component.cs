@@ -7,36 +7,20 @@ namespace UnityEngine
 {
     public class Component : Object
     {
-        [ThreadStatic] static GameObject constructing;
-
         GameObject owner;
 
         // Life-cycle state: Awake sent, OnEnable sent (and no OnDisable since), Start sent, Start waiting.
         internal bool awoken, live, started, startQueued, dying;
 
-        public Component()
-        {
-            owner = constructing;
-        }
-
         internal static Component Create(Type type, GameObject gameObject)
         {
-            GameObject previous = constructing;
-            constructing = gameObject;
-            try
-            {
-                var c = (Component)Activator.CreateInstance(type, true);
-                c.owner = gameObject;
-                // As the engine's serialiser does, a public string field starts empty, never null.
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-                    if (field.FieldType == typeof(string) && field.GetValue(c) == null)
-                        field.SetValue(c, "");
-                return c;
-            }
-            finally
-            {
-                constructing = previous;
-            }
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.owner = gameObject;
+            // As the engine's serialiser does, a public string field starts empty, never null.
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+                if (field.FieldType == typeof(string) && field.GetValue(c) == null)
+                    field.SetValue(c, "");
+            return c;
         }
 
         public GameObject gameObject
