@@ -135,7 +135,7 @@ namespace Example
                 return "No active object " + objectName + "\n";
             }
 
-            string text = gameObject.name + " at " + gameObject.transform.position + ", scale " + gameObject.transform.localScale + "\n";
+            string text = gameObject.name + " at " + gameObject.transform.position + ", rotation " + gameObject.transform.eulerAngles + ", scale " + gameObject.transform.localScale + "\n";
             foreach (Component component in gameObject.GetComponents<Component>())
             {
                 if (component is Transform)

@@ -6,7 +6,8 @@ namespace UnityEngine
     /// Holds its float parameters and the state last played; it animates nothing.
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        /// Stand-in only: public so that the host can show the values by name.
+        public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         AnimatorStateInfo current;
 
         public void SetFloat(string name, float value)
