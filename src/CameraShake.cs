@@ -27,6 +27,7 @@ public class CameraShake : CoreBehaviour
 			shakeTimer.Advance();
 			if (shakeTimer.IsComplete())
 			{
+				transform.localPosition = localStartPosition;
 				shaking = false;
 				shakeTimer.Reset();
 			}

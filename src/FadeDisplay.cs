@@ -66,6 +66,7 @@ public class FadeDisplay : CoreBehaviour
 		// A FadeOut that arrives while one is running is ignored and does not restart the fade.
 		if (fadeOut == false)
 		{
+			fadeTimer.Reset();
 			fadeTimer.SetEnd(action.time);
 			fadeOut = true;
 			fadeIn = false;

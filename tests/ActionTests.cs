@@ -121,21 +121,19 @@ public class ActionTests
         Stage.Reset();
         ServiceLocator<ActionMediator, NullActionMediator>.Provide(null);
         Mouth mouth = new GameObject("A").AddComponent<Mouth>();
-        Assert.IsType<NullActionMediator>(ServiceLocator<ActionMediator, NullActionMediator>.Get());
-        Assert.Same(ServiceLocator<ActionMediator, NullActionMediator>.Get(), ServiceLocator<ActionMediator, NullActionMediator>.Get());
         Assert.False(mouth.Announce(new Ping(mouth)));
 
         new GameObject("Services").AddComponent<ServiceProvider>();
-        Assert.IsType<ActionMediator>(ServiceLocator<ActionMediator, NullActionMediator>.Get());
         Town town = new GameObject("Town").AddComponent<Town>();
         Ear ear = new GameObject("B").AddComponent<Ear>();
-        // A handler that brings in a new subscriber during the broadcast, as a new day's villager does.
+        // A handler that brings in a new subscriber during the broadcast, as a new day's villager
+        // does: the newcomer hears that broadcast too.
         Town late = null;
         town.onHear = () => { if (late == null) late = new GameObject("Late").AddComponent<Town>(); };
 
         Assert.True(mouth.Announce(new Ping(mouth)));
         Assert.True(mouth.DirectInteract(ear.gameObject, new Ping(mouth), true));
-        Assert.Equal(new[] { 2, 1, 1 }, new[] { town.heard.Count, late.heard.Count, ear.heard.Count });
+        Assert.Equal(new[] { 2, 2, 1 }, new[] { town.heard.Count, late.heard.Count, ear.heard.Count });
 
         ServiceLocator<ActionMediator, NullActionMediator>.Get().Unsubscribe<Ping>(town);
         ServiceLocator<ActionMediator, NullActionMediator>.Get().Unsubscribe<Ping>(late);

@@ -93,6 +93,7 @@ public class StateMachineTests
         ground.SetTransition<Drop>(air);
         fall.SetTransition<Land>(ground);
         calm.SetTransition<Land>(sad);
+        calm.SetTransition<BigDrop>(calm);
         machine.SetInitialState(main);
         Log();
 
@@ -100,6 +101,9 @@ public class StateMachineTests
         Assert.Equal("-stand +walk", Log());
         machine.Ignite(new Drop());
         Assert.Equal("-walk -ground +air +fall", Log());
+        // Re-entered by glad's transition, warm does not fire the spark again.
+        machine.Ignite(new BigDrop());
+        Assert.Equal("-warm -glad -calm +calm +glad +warm", Log());
 
         // Every leaf fires the spark: both regions move, and calm, handling it for two leaves,
         // is left once.

@@ -78,6 +78,7 @@ namespace Tests
             Assert.InRange(PlayerAt.z, 2f, 3f);
             Assert.InRange(animator.GetFloat("Speed"), 0.9f, 1.1f);
             Assert.Equal(1f, animator.GetFloat("VerticalDirection"));
+            Assert.Contains("rotation (0.00, 0.00, 0.00), scale (1.00, 1.00, 1.00)\n  Animator\n    floats = [[VerticalDirection, 1], [Speed, 0.9", Then("inspect Visual"));
 
             Then("axis Vertical 0", "axis Horizontal -1", "frames 20");
             Assert.True(PlayerAt.x < -1f);
@@ -158,8 +159,10 @@ namespace Tests
             Assert.InRange(PlayerAt.x, -6.3f, -5.7f);
             Assert.True(Fade > 0.6f);
 
-            Then("frames 80");
-            Assert.Equal(2, Day);
+            // The new day fades out over 2 s from black.
+            Until(() => Day == 2, 60);
+            Then("frames 50");
+            Assert.InRange(Fade, 0.4f, 0.6f);
             Assert.True(PlayerAt.x > 0.5f);
         }
 
@@ -203,8 +206,11 @@ namespace Tests
             Assert.True(Fade < 0.05f);
 
             Transform camera = GameObject.Find("Main Camera").transform;
+            Vector3 place = camera.localPosition;
             Until(() => PlayerHealth.health < 100, 150);
-            Assert.NotEqual(0f, camera.localPosition.x);
+            Assert.NotEqual(place, camera.localPosition);
+            Then("frames 30");
+            Assert.Equal(place, camera.localPosition);
         }
 
         [Fact]
@@ -445,7 +451,13 @@ namespace Tests
             Assert.Null(GameObject.Find("Traveller"));
             Assert.Equal(GameObject.Find("MaroPos1").transform.position, GameObject.Find("Maro(Clone)").transform.position);
 
-            Then(Walk(-8, 6), "click Player UseDestroy", "key N");
+            // Made during the new day's news, he hears it too: his first day answers once, with its line.
+            string shown = Then(Walk(-4, -6), "key E", "key E", "frames 1");
+            Assert.Single(shown.Split('\n'), line => line == "Maro responds. You are talking to them.");
+            Assert.Contains("[Text] Maro: Every day I stay, more of them come.", shown);
+            Assert.Equal(3, Bag.medHerbsCount);
+
+            Then(Walk(-4, 12), "click Player UseDestroy", "key N");
             Assert.Equal("PapaNoIvyDialogs", Get<PersonResponsive>("Papa").dialogFile);
             Then(Walk(-4, 6), "click Player UseDestroy", "key N", "frames 1");
             Assert.Equal(GameObject.Find("MaroPos2").transform.position, GameObject.Find("Maro(Clone)").transform.position);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Framework.Sharing;
 
 namespace Framework.InteractionSystem
@@ -19,8 +20,9 @@ namespace Framework.InteractionSystem
 
         /// <summary>
         /// Goes through a copy of the subscribers, so handlers may subscribe or unsubscribe while
-        /// it runs; those changes apply from the next broadcast. Returns true if any subscriber
-        /// handled the action.
+        /// it runs: one that leaves still hears it, and one that joins, such as an object made by
+        /// a handler, hears it after those before it. Returns true if any subscriber handled the
+        /// action.
         /// </summary>
         public bool Broadcast(Actionlike message)
         {
@@ -30,12 +32,18 @@ namespace Framework.InteractionSystem
             }
 
             int interactions = 0;
+            List<Interactable> reached = new List<Interactable>();
 
-            foreach (Interactable subscriber in subscribers[message.GetType()].ToArray())
+            for (Interactable[] round = subscribers[message.GetType()].ToArray(); round.Length > 0;
+                round = subscribers[message.GetType()].Except(reached).ToArray())
             {
-                if (subscriber.Receive(message))
+                foreach (Interactable subscriber in round)
                 {
-                    interactions++;
+                    reached.Add(subscriber);
+                    if (subscriber.Receive(message))
+                    {
+                        interactions++;
+                    }
                 }
             }
 

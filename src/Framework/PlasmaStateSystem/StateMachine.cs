@@ -56,13 +56,17 @@ namespace Framework.PlasmaStateSystem
 
         /// <summary>
         /// Every leaf that is current when the spark arrives fires it, unless an earlier leaf's
-        /// transition has already left it. Leaves entered meanwhile do not fire it again.
+        /// transition has left it or entered it; so one spark moves a state once.
         /// </summary>
         public void Ignite(Sparklike spark)
         {
+            List<Statelike> reached = new List<Statelike>();
             foreach (Statelike leafState in GetState())
             {
-                leafState.Transition(spark);
+                if (!reached.Contains(leafState))
+                {
+                    reached.AddRange(leafState.Transition(spark));
+                }
             }
         }
 
