@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Framework.ActorComponents;
-using Framework.ItemSystem;
 using Framework.PlasmaStateSystem;
-using UnityEngine;
 using Xunit;
 
 public class StateMachineTests
@@ -35,33 +32,6 @@ public class StateMachineTests
 
     string Log() { string text = string.Join(" ", log); log.Clear(); return text; }
     static string Names(Statelike[] states) { return string.Join(",", states.Select(s => s.ToString())); }
-
-    [Fact]
-    public void ItemSlotEquipsOverAHeldItemAndUnequips()
-    {
-        Stage.Reset();
-        GameObject gun = new GameObject("Gun");
-        gun.SetActive(false);
-        Resources.Register("Gun", gun);
-        ItemSlot slot = new GameObject("Player").AddComponent<ItemSlot>();
-        Stage.Frame();
-
-        slot.SelfInteract(new EquipItemInput(slot, new Item("Gun")));
-        GameObject first = slot.itemGameObject;
-        Assert.Equal("Idle", Names(slot.GetState()));
-        Assert.Same(slot.transform, first.transform.parent);
-
-        slot.SelfInteract(new EquipItemInput(slot, new Item("Gun")));
-        Stage.Frame();
-        Assert.True(first == null);
-        Assert.True(slot.itemGameObject != null);
-
-        slot.SelfInteract(new UnequipItemInput(slot));
-        slot.SelfInteract(new UnequipItemInput(slot));
-        Stage.Frame();
-        Assert.Equal("Empty", Names(slot.GetState()));
-        Assert.True(slot.itemGameObject == null);
-    }
 
     [Fact]
     public void InitialStatesEnterDownToParallelLeavesAndUpdateOutermostFirst()

@@ -8,16 +8,8 @@ namespace Framework.ItemSystem
     /// </summary>
     public class SetupItemProperties : ItemTransfer
     {
-        private ItemSlot slot;
-
         public SetupItemProperties(CoreBehaviour sender, Itemlike item, ItemSlot slot) : base(sender, item)
         {
-            this.slot = slot;
-        }
-
-        public ItemSlot GetSlot()
-        {
-            return slot;
         }
     }
 }

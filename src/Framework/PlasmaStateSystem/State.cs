@@ -62,7 +62,15 @@ namespace Framework.PlasmaStateSystem
         /// </summary>
         public Statelike GetHandler(Sparklike spark)
         {
-            return FindHandler(spark);
+            for (State state = this; state != null; state = state.superstate)
+            {
+                if (state.transitions.ContainsKey(spark.GetType()) && state.transitions[spark.GetType()].Passes())
+                {
+                    return state;
+                }
+            }
+
+            return null;
         }
 
         /// <summary>
@@ -117,7 +125,7 @@ namespace Framework.PlasmaStateSystem
                 return new Statelike[0];
             }
 
-            State handler = FindHandler(spark);
+            State handler = (State)GetHandler(spark);
             if (handler == null)
             {
                 return GetLeafStates();
@@ -196,19 +204,6 @@ namespace Framework.PlasmaStateSystem
         public override string ToString()
         {
             return name;
-        }
-
-        private State FindHandler(Sparklike spark)
-        {
-            for (State state = this; state != null; state = state.superstate)
-            {
-                if (state.transitions.ContainsKey(spark.GetType()) && state.transitions[spark.GetType()].Passes())
-                {
-                    return state;
-                }
-            }
-
-            return null;
         }
 
         /// <summary>
