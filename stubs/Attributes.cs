@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the AddComponentMenu and RequireComponent attributes, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: the AddComponentMenu and RequireComponent attributes, only what src/, the start and the tests call. Not the engine's code.
 using System;
 
 namespace UnityEngine
@@ -8,21 +8,15 @@ namespace UnityEngine
     {
         public AddComponentMenuAttribute(string menuName)
         {
-            this.menuName = menuName;
         }
-
-        public string menuName { get; private set; }
     }
 
-    /// GameObject.AddComponent adds the required component first when the object lacks it.
+    /// Only marks the class: GameObject.AddComponent does not add the required component (the host adds it first).
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponentAttribute : Attribute
     {
         public RequireComponentAttribute(Type requiredComponent)
         {
-            type = requiredComponent;
         }
-
-        public Type type { get; private set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Component, Behaviour, MonoBehaviour and the life-cycle messages, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Component, Behaviour, MonoBehaviour and the life-cycle messages, only what src/, the start and the tests call. Not the engine's code.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         GameObject owner;
 
-        // Life-cycle state: Awake sent, OnEnable sent (and no OnDisable since), Start sent, Start waiting.
+        // Life-cycle state: Awake sent, OnEnable sent (and still enabled and active since), Start sent, Start waiting.
         internal bool awoken, live, started, startQueued, dying;
 
         internal static Component Create(Type type, GameObject gameObject)
@@ -44,11 +44,6 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return owner.GetComponents<T>();
@@ -59,12 +54,7 @@ namespace UnityEngine
             get { return true; }
         }
 
-        /// Called on a fresh clone after Instantiate copied its public data; a component adds here what is not public.
-        internal virtual void CopyFrom(Component original)
-        {
-        }
-
-        /// Sends Awake the first time the object is active, then OnEnable or OnDisable when the state changed.
+        /// Sends Awake the first time the object is active, then OnEnable each time it comes alive (enabled and active).
         internal void Refresh()
         {
             if (destroyed) return;
@@ -87,7 +77,6 @@ namespace UnityEngine
             else if (!shouldLive && live)
             {
                 live = false;
-                Messages.Send(this, "OnDisable");
             }
         }
     }
@@ -96,7 +85,7 @@ namespace UnityEngine
     {
         bool isEnabled = true;
 
-        /// Sends OnEnable or OnDisable when the object is active.
+        /// Setting it true sends OnEnable when the object is active.
         public bool enabled
         {
             get { return isEnabled; }

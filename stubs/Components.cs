@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Animator, renderers, Light, Camera, AudioClip and CharacterController as plain data, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Animator, renderers, Light, Camera, AudioClip and CharacterController as plain data, only what src/, the start and the tests call. Not the engine's code.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,7 +23,7 @@ namespace UnityEngine
 
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
-            current = new AnimatorStateInfo(stateNameHash, normalizedTime);
+            current = new AnimatorStateInfo(stateNameHash);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -35,22 +35,15 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         readonly int hash;
-        readonly float time;
 
-        internal AnimatorStateInfo(int fullPathHash, float normalizedTime)
+        internal AnimatorStateInfo(int fullPathHash)
         {
             hash = fullPathHash;
-            time = normalizedTime;
         }
 
         public int fullPathHash
         {
             get { return hash; }
-        }
-
-        public float normalizedTime
-        {
-            get { return time; }
         }
     }
 
@@ -64,16 +57,10 @@ namespace UnityEngine
         public Color color = new Color(1, 1, 1, 1);
     }
 
-    /// Each renderer has its own material; a clone gets a copy of the original's.
+    /// Each renderer has its own material (a clone gets a new, white one).
     public class MeshRenderer : Component
     {
         public Material material = new Material();
-
-        internal override void CopyFrom(Component original)
-        {
-            Material from = ((MeshRenderer)original).material;
-            material = from == null ? null : new Material { color = from.color };
-        }
     }
 
     public class Light : Behaviour
@@ -82,19 +69,15 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        /// The enabled Camera of the active object named "Main Camera", else the first enabled Camera of an active object.
+        /// The enabled Camera of the active object named "Main Camera" (the MainCamera tag here), else null.
         public static Camera main
         {
             get
             {
-                Camera first = null;
                 foreach (Camera camera in Object.FindObjectsOfType<Camera>())
-                {
-                    if (!camera.enabled) continue;
-                    if (camera.name == "Main Camera") return camera;
-                    if (first == null) first = camera;
-                }
-                return first;
+                    if (camera.enabled && camera.name == "Main Camera")
+                        return camera;
+                return null;
             }
         }
     }

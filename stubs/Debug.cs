@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Debug, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Debug, only what src/, the start and the tests call. Not the engine's code.
 using System;
 using System.Collections.Generic;
 
@@ -10,8 +10,7 @@ namespace UnityEngine
         public readonly struct DrawnLine
         {
             public readonly Vector3 start, end;
-            public readonly Color color;
-            public DrawnLine(Vector3 start, Vector3 end, Color color) { this.start = start; this.end = end; this.color = color; }
+            internal DrawnLine(Vector3 start, Vector3 end) { this.start = start; this.end = end; }
         }
 
         /// Stand-in only: the lines drawn this frame (cleared as each frame begins).
@@ -20,7 +19,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.Out.WriteLine(message); }
         public static void LogWarning(object message) { Console.Out.WriteLine(message); }
         public static void LogError(object message) { Console.Out.WriteLine(message); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { drawnLines.Add(new DrawnLine(start, end, color)); }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { drawnLines.Add(new DrawnLine(start, end)); }
 
         internal static void BeginFrame() { drawnLines.Clear(); }
     }

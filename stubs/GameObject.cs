@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: GameObject (the scene's objects, activation, components), only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: GameObject (the scene's objects, activation, components), only what src/, the start and the tests call. Not the engine's code.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -47,7 +47,7 @@ namespace UnityEngine
             get { return active; }
         }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get
             {
@@ -79,14 +79,10 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        /// Adds the components named by the type's RequireComponent first when missing; then Awake and OnEnable
-        /// run at once if this object is active.
-        public Component AddComponent(Type type)
+        /// Awake and OnEnable run at once if this object is active (a RequireComponent adds nothing).
+        internal Component AddComponent(Type type)
         {
             if (destroyed) return null;
-            foreach (RequireComponentAttribute required in type.GetCustomAttributes(typeof(RequireComponentAttribute), true))
-                if (required.type != null && GetComponent(required.type) == null)
-                    AddComponent(required.type);
             Component c = AddComponentQuietly(type);
             c.Refresh();
             return c;
@@ -107,14 +103,6 @@ namespace UnityEngine
                 if (!c.destroyed && c is T t)
                     return t;
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && type.IsInstanceOfType(c))
-                    return c;
-            return null;
         }
 
         public T[] GetComponents<T>()
@@ -141,7 +129,7 @@ namespace UnityEngine
 
         // ---- Activation and destruction ----
 
-        /// Sends Awake, OnEnable and OnDisable wherever this object's subtree changed state.
+        /// Sends Awake and OnEnable wherever this object's subtree changed state.
         internal void Refresh()
         {
             foreach (Component c in components.ToArray())

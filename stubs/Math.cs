@@ -1,17 +1,15 @@
-// Stand-in for the Unity engine: Vector2, Vector3, Quaternion, Mathf and Space, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Vector2, Vector3, Quaternion, Mathf and Space, only what src/, the start and the tests call. Not the engine's code.
 using System;
 using System.Globalization;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public struct Vector2
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", Vector3.Round2(x), Vector3.Round2(y));
     }
 
     /// Left-handed: x right, y up, z forward.
@@ -25,14 +23,11 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 back => new Vector3(0, 0, -1);
         public static Vector3 right => new Vector3(1, 0, 0);
-        public static Vector3 left => new Vector3(-1, 0, 0);
 
-        public float sqrMagnitude => x * x + y * y + z * z;
+        internal float sqrMagnitude => x * x + y * y + z * z;
         public float magnitude => (float)Math.Sqrt(sqrMagnitude);
         public Vector3 normalized => Normalize(this);
-        public void Normalize() { this = Normalize(this); }
 
         /// Unit vector, or zero when the vector is (almost) zero.
         public static Vector3 Normalize(Vector3 v)
@@ -41,7 +36,7 @@ namespace UnityEngine
             return m > 1e-5f ? v / m : zero;
         }
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-        public static Vector3 Cross(Vector3 a, Vector3 b) =>
+        internal static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         /// Unsigned angle in degrees between the two directions (0 when either is zero).
@@ -52,9 +47,6 @@ namespace UnityEngine
             double c = Math.Clamp(Dot(from, to) / d, -1.0, 1.0);
             return (float)(Math.Acos(c) * 180.0 / Math.PI);
         }
-        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
-        public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
         /// t is clamped to [0, 1].
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 
@@ -62,7 +54,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         /// Approximate, as the engine's: equal when the squared distance is below 1e-10.
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
@@ -78,9 +69,9 @@ namespace UnityEngine
     }
 
     /// Rotation quaternion. An all-zero quaternion (new Quaternion()) acts as identity.
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
-        public float x, y, z, w;
+        internal float x, y, z, w;
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
@@ -144,7 +135,6 @@ namespace UnityEngine
             else { s = Math.Sqrt(1 + m22 - m00 - m11) * 2; qw = (m10 - m01) / s; qx = (m02 + m20) / s; qy = (m12 + m21) / s; qz = s / 4; }
             return Unit(new Quaternion((float)qx, (float)qy, (float)qz, (float)qw));
         }
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
         /// Spherical interpolation along the shorter arc; t is clamped to [0, 1].
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
@@ -164,7 +154,7 @@ namespace UnityEngine
                 (float)(wa * a.z + wb * b.z), (float)(wa * a.w + wb * b.w)));
         }
 
-        public static Quaternion Inverse(Quaternion q)
+        internal static Quaternion Inverse(Quaternion q)
         {
             q = Unit(q);
             return new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -212,7 +202,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Deg360(ex), Deg360(ey), Deg360(ez));
             }
-            set { this = Euler(value); }
         }
 
         static float Deg360(double rad)
@@ -222,37 +211,17 @@ namespace UnityEngine
             float f = (float)d;
             return f >= 360f ? 0f : f;
         }
-
-        public bool Equals(Quaternion o) => x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z) && w.Equals(o.w);
-        public override bool Equals(object obj) => obj is Quaternion q && Equals(q);
-        public override int GetHashCode() => HashCode.Combine(x, y, z, w);
-        public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
     }
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
-        public const float Infinity = float.PositiveInfinity;
-
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int i) => Math.Abs(i);
-        public static float Min(float a, float b) => a < b ? a : b;
-        public static int Min(int a, int b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
-        public static int Max(int a, int b) => a > b ? a : b;
-        public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-        public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
-        public static float Clamp01(float value) => Clamp(value, 0f, 1f);
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
+        internal static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+        internal static float Clamp01(float value) => Clamp(value, 0f, 1f);
         /// t is clamped to [0, 1].
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Floor(float f) => (float)Math.Floor(f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static float Ceil(float f) => (float)Math.Ceiling(f);
-        public static bool Approximately(float a, float b) =>
-            Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);
     }
 }

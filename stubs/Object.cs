@@ -1,12 +1,14 @@
-// Stand-in for the Unity engine: Object (names, ids, null-like destroyed objects, Instantiate, Destroy, FindObjectsOfType), only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Object (names, ids, null-like destroyed objects, Instantiate, Destroy, FindObjectsOfType), only what src/, the start and the tests call. Not the engine's code.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
 {
+    // == and != count a destroyed object as null; Equals and GetHashCode stay the defaults.
+#pragma warning disable CS0660, CS0661
     public class Object
+#pragma warning restore CS0660, CS0661
     {
         static int nextInstanceId;
 
@@ -33,21 +35,6 @@ namespace UnityEngine
             nextInstanceId = 0;
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
-        public override bool Equals(object other)
-        {
-            return ReferenceEquals(this, other);
-        }
-
-        public override int GetHashCode()
-        {
-            return instanceId;
-        }
-
         static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || o.destroyed;
@@ -65,25 +52,7 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
-        }
-
         // ---- Instantiate ----
-
-        public static Object Instantiate(Object original)
-        {
-            if (IsNull(original))
-                throw new ArgumentException("The Object you want to instantiate is null.");
-            Transform t = OwnerOf(original).transform;
-            return Instantiate(original, t.position, t.rotation);
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original);
-        }
 
         /// Clones the original's whole hierarchy (or the hierarchy of the component's object) and places the
         /// clone at position and rotation before its Awake. The clone is active when the original's activeSelf
@@ -160,8 +129,8 @@ namespace UnityEngine
                 CloneComponents(source.transform.GetChild(i).gameObject, map, pairs);
         }
 
-        // Public instance fields (inherited too) of copyable types; for the stand-in's own components also
-        // their public read-write properties. Other reference fields keep the new instance's own value.
+        // Public instance fields (inherited too) of copyable types, and enabled. Other reference fields keep the
+        // new instance's own value.
         static void CopyData(Component from, Component to, Dictionary<Object, Object> map)
         {
             foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -171,20 +140,8 @@ namespace UnityEngine
                 if (TryCopy(f.FieldType, f.GetValue(from), map, out value))
                     f.SetValue(to, value);
             }
-            foreach (PropertyInfo p in from.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-            {
-                Type owner = p.DeclaringType;
-                if (owner.Assembly != typeof(Object).Assembly || owner == typeof(Object) || owner == typeof(Component)
-                    || owner == typeof(Behaviour) || !p.CanRead || !p.CanWrite || p.GetIndexParameters().Length > 0
-                    || p.GetSetMethod() == null || p.GetGetMethod() == null)
-                    continue;
-                object value;
-                if (TryCopy(p.PropertyType, p.GetValue(from), map, out value))
-                    p.SetValue(to, value);
-            }
             if (from is Behaviour b)
                 ((Behaviour)to).enabled = b.enabled;
-            to.CopyFrom(from);
         }
 
         static bool TryCopy(Type type, object value, Dictionary<Object, Object> map, out object copy)
@@ -197,31 +154,7 @@ namespace UnityEngine
                 copy = Remap(value, map);
                 return true;
             }
-            if (type.IsArray && IsPlain(type.GetElementType()))
-            {
-                if (value == null) return true;
-                var source = (Array)value;
-                var array = Array.CreateInstance(type.GetElementType(), source.Length);
-                for (int i = 0; i < source.Length; i++)
-                    array.SetValue(Remap(source.GetValue(i), map), i);
-                copy = array;
-                return true;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && IsPlain(type.GetGenericArguments()[0]))
-            {
-                if (value == null) return true;
-                var list = (IList)Activator.CreateInstance(type);
-                foreach (object item in (IList)value)
-                    list.Add(Remap(item, map));
-                copy = list;
-                return true;
-            }
             return false;
-        }
-
-        static bool IsPlain(Type type)
-        {
-            return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type);
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Physics, RaycastHit, LayerMask, Collision, ContactPoint, ForceMode, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Physics, RaycastHit, LayerMask, Collision, ContactPoint, ForceMode, only what src/, the start and the tests call. Not the engine's code.
 using System;
 using System.Collections.Generic;
 
@@ -7,32 +7,24 @@ namespace UnityEngine
     public enum ForceMode
     {
         Force,
-        Acceleration,
-        Impulse,
-        VelocityChange
+        Impulse
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
-        public Collider collider { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public struct ContactPoint
     {
         public Vector3 point { get; internal set; }
-        /// <summary>Points from the other collider toward the one receiving the message.</summary>
-        public Vector3 normal { get; internal set; }
     }
 
     /// <summary>What a collision message carries: the OTHER side, and where the boxes touch.</summary>
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
         public ContactPoint[] contacts { get; internal set; }
@@ -40,12 +32,11 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        /// <summary>"Default" is 0, "Scene" is 8 (the layers src names); -1 otherwise.</summary>
+        /// <summary>"Scene" is 8 (the layer src names); -1 otherwise.</summary>
         public static int NameToLayer(string layerName)
         {
             switch (layerName)
             {
-                case "Default": return 0;
                 case "Scene": return 8;
                 default: return -1;
             }
@@ -62,7 +53,7 @@ namespace UnityEngine
         private const float ContactGap = 0.01f;
         private const float Epsilon = 1e-5f;
 
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+        internal static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
 
         private static float accumulator;
         private static Dictionary<(int, int), (Collider, Collider)> touching = new Dictionary<(int, int), (Collider, Collider)>();
@@ -111,9 +102,7 @@ namespace UnityEngine
                 hitInfo = new RaycastHit
                 {
                     point = origin + d * near,
-                    normal = Axis(axis, Get(d, axis) > 0f ? -1f : 1f),
-                    distance = near,
-                    collider = c
+                    distance = near
                 };
             }
             return found;
@@ -158,13 +147,12 @@ namespace UnityEngine
                 accumulator = 0f;
         }
 
-        /// <summary>Stand-in only: clears the accumulated time, the remembered contacts and gravity.</summary>
+        /// <summary>Stand-in only: clears the accumulated time and the remembered contacts.</summary>
         internal static void ResetState()
         {
             accumulator = 0f;
             touching = new Dictionary<(int, int), (Collider, Collider)>();
             overlapping = new Dictionary<(int, int), (Collider, Collider)>();
-            gravity = new Vector3(0f, -9.81f, 0f);
         }
 
         private static void Step(float dt)
@@ -289,29 +277,20 @@ namespace UnityEngine
             if (a == null || b == null)
                 return;
             Vector3 aMin = a.Min, aMax = a.Max, bMin = b.Min, bMax = b.Max;
-            // The contact is the centre of the region where the boxes meet; the normal is along the
-            // axis where they overlap least, pointing toward the receiver.
+            // The contact is the centre of the region where the boxes meet.
             Vector3 point = new Vector3(
                 (Math.Max(aMin.x, bMin.x) + Math.Min(aMax.x, bMax.x)) * 0.5f,
                 (Math.Max(aMin.y, bMin.y) + Math.Min(aMax.y, bMax.y)) * 0.5f,
                 (Math.Max(aMin.z, bMin.z) + Math.Min(aMax.z, bMax.z)) * 0.5f);
-            int axis = 0;
-            float least = float.MaxValue;
-            for (int i = 0; i < 3; i++)
-            {
-                float overlap = Math.Min(Get(aMax, i), Get(bMax, i)) - Math.Max(Get(aMin, i), Get(bMin, i));
-                if (overlap < least) { least = overlap; axis = i; }
-            }
-            Vector3 towardA = Axis(axis, Get(a.transform.position, axis) >= Get(b.transform.position, axis) ? 1f : -1f);
-            Deliver(a, message, MakeCollision(b, new[] { new ContactPoint { point = point, normal = towardA } }));
+            Deliver(a, message, MakeCollision(b, new[] { new ContactPoint { point = point } }));
             if (a == null || b == null)
                 return;
-            Deliver(b, message, MakeCollision(a, new[] { new ContactPoint { point = point, normal = towardA * -1f } }));
+            Deliver(b, message, MakeCollision(a, new[] { new ContactPoint { point = point } }));
         }
 
         private static Collision MakeCollision(Collider other, ContactPoint[] contacts)
         {
-            return new Collision { collider = other, rigidbody = other == null ? null : other.Body, contacts = contacts };
+            return new Collision { collider = other, contacts = contacts };
         }
 
         private static void SendTrigger(string message, Collider a, Collider b, bool ending)

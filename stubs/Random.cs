@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Random, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Random, only what src/, the start and the tests call. Not the engine's code.
 
 namespace UnityEngine
 {
@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random(0);
 
-        public static void InitState(int seed) { rng = new System.Random(seed); }
+        internal static void InitState(int seed) { rng = new System.Random(seed); }
         /// min to maxExclusive - 1; min when the range is empty.
         public static int Range(int min, int maxExclusive) => maxExclusive <= min ? min : rng.Next(min, maxExclusive);
         /// min to max, both included.

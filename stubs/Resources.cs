@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources and TextAsset, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Resources and TextAsset, only what src/, the start and the tests call. Not the engine's code.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,7 +47,7 @@ namespace UnityEngine
     {
         readonly string content;
 
-        public TextAsset(string text)
+        internal TextAsset(string text)
         {
             content = text;
         }
@@ -55,11 +55,6 @@ namespace UnityEngine
         public string text
         {
             get { return content; }
-        }
-
-        public override string ToString()
-        {
-            return content;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Rigidbody, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Rigidbody, only what src/, the start and the tests call. Not the engine's code.
 using System;
 
 namespace UnityEngine
@@ -24,9 +24,7 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Force: pendingAcceleration += force * (1f / mass); break;
-                case ForceMode.Acceleration: pendingAcceleration += force; break;
                 case ForceMode.Impulse: pendingVelocityChange += force * (1f / mass); break;
-                case ForceMode.VelocityChange: pendingVelocityChange += force; break;
             }
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Time, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Time, only what src/, the start and the tests call. Not the engine's code.
 
 namespace UnityEngine
 {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Transform (parent, children, local and world position, rotation and scale), only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: Transform (parent, children, local and world position, rotation and scale), only what src/, the start and the tests call. Not the engine's code.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,7 +23,7 @@ namespace UnityEngine
             set { localPos = value; }
         }
 
-        public Quaternion localRotation
+        internal Quaternion localRotation
         {
             get { return localRot; }
             set { localRot = Normalized(value); }
@@ -64,7 +64,7 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get
             {
@@ -76,7 +76,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         public Vector3 forward
@@ -102,7 +101,7 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
         public int childCount
@@ -115,12 +114,8 @@ namespace UnityEngine
             return children[index];
         }
 
+        /// Keeps the world position, rotation and scale.
         public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
-
-        public void SetParent(Transform parent, bool worldPositionStays)
         {
             if (ReferenceEquals(parent, parentTransform) || destroyed) return;
             for (Transform t = parent; !ReferenceEquals(t, null); t = t.parentTransform)
@@ -129,12 +124,9 @@ namespace UnityEngine
             Vector3 worldPos = position, worldScale = lossyScale;
             Quaternion worldRot = rotation;
             AttachQuietly(parent);
-            if (worldPositionStays)
-            {
-                position = worldPos;
-                rotation = worldRot;
-                localScl = parentTransform == null ? worldScale : Divide(worldScale, parentTransform.lossyScale);
-            }
+            position = worldPos;
+            rotation = worldRot;
+            localScl = parentTransform == null ? worldScale : Divide(worldScale, parentTransform.lossyScale);
             gameObject.Refresh();
         }
 
@@ -150,28 +142,15 @@ namespace UnityEngine
 
         // ---- Turning ----
 
+        /// Turns about the transform's own axes (Space.Self, the only Space here).
         public void Rotate(Vector3 eulers)
         {
-            Rotate(eulers, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion turn = Quaternion.Euler(eulers.x, eulers.y, eulers.z);
-            if (relativeTo == Space.Self)
-                localRotation = localRot * turn;
-            else
-                rotation = turn * rotation;
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
+            localRotation = localRot * Quaternion.Euler(eulers.x, eulers.y, eulers.z);
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
         {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+            Rotate(new Vector3(xAngle, yAngle, zAngle));
         }
 
         public void LookAt(Vector3 worldPosition)

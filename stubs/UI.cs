@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.UI Text and Image as plain data, only what src/ calls. Not the engine's code.
+// Stand-in for the Unity engine: UnityEngine.UI Text and Image as plain data, only what src/, the start and the tests call. Not the engine's code.
 namespace UnityEngine.UI
 {
     public class Text : Behaviour
