@@ -177,8 +177,6 @@ namespace UnityEngine
             // Push-out of solid boxes.
             foreach (Rigidbody body in bodies)
             {
-                if (body.isKinematic)
-                    continue;
                 for (int i = 0; i < colliders.Count; i++)
                 {
                     if (colliders[i].isTrigger || owners[i] != body)
@@ -254,7 +252,7 @@ namespace UnityEngine
                 if (down < best) { best = down; axis = i; sign = -1f; }
             }
             Vector3 normal = Axis(axis, sign);
-            bool shared = otherBody != null && !otherBody.isKinematic;
+            bool shared = otherBody != null;
             float share = shared ? best * 0.5f : best;
             body.transform.position += normal * share;
             body.StopInto(normal);

@@ -14,7 +14,6 @@ namespace UnityEngine
         /// <summary>Linear drag: each step takes drag × dt of the velocity away, as the engine's does.</summary>
         public float drag;
         public bool useGravity = true;
-        public bool isKinematic;
 
         private Vector3 pendingAcceleration;
         private Vector3 pendingVelocityChange;
@@ -50,8 +49,6 @@ namespace UnityEngine
             Vector3 velocityChange = pendingVelocityChange;
             pendingAcceleration = Vector3.zero;
             pendingVelocityChange = Vector3.zero;
-            if (isKinematic)
-                return;
             if (useGravity)
                 acceleration += Physics.gravity;
             velocity += acceleration * dt + velocityChange;
