@@ -151,18 +151,12 @@ namespace UnityEngine
                 return true;
             if (typeof(Object).IsAssignableFrom(type))
             {
-                copy = Remap(value, map);
+                Object clone;
+                if (value is Object o && map.TryGetValue(o, out clone))
+                    copy = clone;
                 return true;
             }
             return false;
-        }
-
-        static object Remap(object value, Dictionary<Object, Object> map)
-        {
-            Object clone;
-            if (value is Object o && map.TryGetValue(o, out clone))
-                return clone;
-            return value;
         }
 
         // ---- Destroy ----
