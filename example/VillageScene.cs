@@ -94,7 +94,7 @@ namespace Example
             director.mediumThreatSpawners = SpawnerGroup("MediumThreatSpawners", new Vector3(0, 1.5f, -20), new Vector3(8, 1.5f, -20));
             director.highThreatSpawners = SpawnerGroup("HighThreatSpawners", new Vector3(0, 1.5f, -20), new Vector3(8, 1.5f, -20), new Vector3(-8, 1.5f, -20));
 
-            // Places to the north and west.
+            // Places to the north and west, and the Platform to the south-east.
             GameObject well = Box("Well", new Vector3(0, 0.5f, 12), new Vector3(2, 1, 2), true);
             JournalTrigger journalTrigger = well.AddComponent<JournalTrigger>();
             journalTrigger.entryFile = "WellEntry";

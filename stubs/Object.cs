@@ -201,7 +201,7 @@ namespace UnityEngine
 
         // ---- Finding ----
 
-        /// The components (T may be a base class or interface; or GameObjects) of the scene's active objects.
+        /// The components of class T or a class below it on the scene's active objects; or, for T GameObject, the objects.
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             var found = new List<T>();

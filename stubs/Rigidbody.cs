@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// Moved by Physics in steps of Time.fixedDeltaTime. Forces added at any time act at the next
-    /// step and are then cleared. A kinematic body is not moved by forces, gravity or push-out.
+    /// step and are then cleared.
     /// </summary>
     public class Rigidbody : Component
     {

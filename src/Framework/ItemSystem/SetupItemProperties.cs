@@ -4,7 +4,7 @@ using Framework.Entities;
 namespace Framework.ItemSystem
 {
     /// <summary>
-    /// Sent by an ItemSlot to the object it spawned for an item, with the item and the slot.
+    /// Sent by an ItemSlot to the object it spawned for an item, with the item; the slot is its sender.
     /// </summary>
     public class SetupItemProperties : ItemTransfer
     {
