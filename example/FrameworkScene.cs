@@ -75,12 +75,7 @@ namespace Example
             mainCamera.transform.rotation = Quaternion.Euler(0, 90, 0);
             GameObject bar = Make("HealthBar", new Vector3(-10, 2, 10));
             bar.AddComponent<FaceCamera>();
-            GameObject platform = Box("Platform", new Vector3(10, 1, -10), new Vector3(3, 0.5f, 3), false);
-            Rigidbody platformBody = platform.AddComponent<Rigidbody>();
-            platformBody.useGravity = false;
-            platformBody.mass = 1000;
-            platformBody.drag = 5;
-            platform.AddComponent<MovingPlatform>().positions = new[] { new Vector3(10, 1, -10), new Vector3(10, 1, -16), new Vector3(16, 1, -16) };
+            GameObject platform = Platform(new Vector3(10, 1, -10), new Vector3(10, 1, -16), new Vector3(16, 1, -16));
 
             foreach (GameObject gameObject in new[] { ground, step, wall, crate, player, camera, boom, jumpConsumable, speedConsumable, timer, componentTest, saver, explosion, animated, mainCamera, bar, platform })
             {

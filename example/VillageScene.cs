@@ -102,12 +102,7 @@ namespace Example
             GameObject doorExit = Make("DoorExit", new Vector3(-12, 0.5f, 12));
             GameObject door = Box("Door", new Vector3(-12, 0.5f, 0), new Vector3(1, 2, 1), true);
             door.AddComponent<DoorTrigger>().target = doorExit.transform;
-            GameObject platform = Box("Platform", new Vector3(15, 1, -10), new Vector3(3, 0.5f, 3), false);
-            Rigidbody platformBody = platform.AddComponent<Rigidbody>();
-            platformBody.useGravity = false;
-            platformBody.mass = 1000;
-            platformBody.drag = 5;
-            platform.AddComponent<MovingPlatform>().positions = new[] { new Vector3(15, 1, -10), new Vector3(15, 1, -16), new Vector3(21, 1, -16) };
+            GameObject platform = Platform(new Vector3(15, 1, -10), new Vector3(15, 1, -16), new Vector3(21, 1, -16));
 
             foreach (GameObject gameObject in new[] { journalObject, journalScreen, fade, player, items, dayDirector, spawn, maroPlace, maroFreePlace, watchers, well, doorExit, door, platform })
             {
@@ -189,6 +184,21 @@ namespace Example
             gameObject.transform.localScale = size;
             gameObject.AddComponent<BoxCollider>().isTrigger = trigger;
             return gameObject;
+        }
+
+        /// <summary>
+        /// A platform that starts at its first position and moves between them all; drag keeps
+        /// MovingPlatform's pushes from overshooting a position.
+        /// </summary>
+        public static GameObject Platform(params Vector3[] positions)
+        {
+            GameObject platform = Box("Platform", positions[0], new Vector3(3, 0.5f, 3), false);
+            Rigidbody platformBody = platform.AddComponent<Rigidbody>();
+            platformBody.useGravity = false;
+            platformBody.mass = 1000;
+            platformBody.drag = 5;
+            platform.AddComponent<MovingPlatform>().positions = positions;
+            return platform;
         }
 
         static GameObject Usable<ResponsiveType>(string name, Vector3 position) where ResponsiveType : Responsive
