@@ -68,6 +68,11 @@ namespace Tests
             Assert.InRange(player.position.x, 1f, 3f);
             Assert.Equal(boom.position, player.position);
             Assert.InRange(Vector3.Distance(camera.position, boom.position), 13f, 14f);
+
+            // A ground of two colliders is reported twice a step; it still counts as standing still.
+            GameObject.Find("Ground").AddComponent<BoxCollider>();
+            Play.Commands("frames 5");
+            Assert.Equal(Vector3.zero, player.GetComponent<Legs>().groundVelocity);
         }
 
         [Fact]
@@ -131,7 +136,7 @@ namespace Tests
             slot.SelfInteract(new EquipItemInput(slot, new Item("Gun")));
             Stage.Frame();
             Assert.Equal("Forced Empty", States(slot));
-            Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "Gun(Clone)");
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "Gun(Clone)");
 
             slot.Ignite(new ReleaseForceEmpty());
             Stage.Frame();

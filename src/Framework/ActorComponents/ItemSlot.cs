@@ -30,7 +30,7 @@ namespace Framework.ActorComponents
 
     /// <summary>
     /// Holds at most one spawned item on a bone. The state machine decides when the item object is
-    /// created (entering Holding) and destroyed (entering Empty).
+    /// created (entering Holding) and destroyed (entering Empty or Forced Empty).
     /// </summary>
     [AddComponentMenu("Scripts/Framework/Actor Components/Item Slot")]
     public class ItemSlot : CoreBehaviour
@@ -60,7 +60,8 @@ namespace Framework.ActorComponents
                     entryNode: main,
                     enterAction: EnterEmpty);
                 forcedEmpty = new State("Forced Empty",
-                    entryNode: main);
+                    entryNode: main,
+                    enterAction: EnterEmpty);
                 holding = new State("Holding",
                     entryNode: main,
                     enterAction: EnterHolding,

@@ -59,9 +59,12 @@ namespace Framework.ActorComponents
             {
                 // The ground's own displacement over elapsed time. For example, a platform moving
                 // 0.1 in 0.05 s gives 2 units/s, which is added to every target velocity so the
-                // actor rides along.
-                groundVelocity = (collision.transform.position - lastGroundTransformPosition.Value) / 
-                    (Time.time - lastGroundTime);
+                // actor rides along. A second report in the same step keeps the velocity it found.
+                if (Time.time > lastGroundTime)
+                {
+                    groundVelocity = (collision.transform.position - lastGroundTransformPosition.Value) / 
+                        (Time.time - lastGroundTime);
+                }
             }
             else
             {

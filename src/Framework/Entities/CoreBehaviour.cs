@@ -199,7 +199,8 @@ namespace Framework.Entities
             }
             else
             {
-                return ExposedInteract(action, announce);
+                // SelfInteract has already made the announce, if any.
+                return ExposedInteract(action, false);
             }
         }
 

@@ -12,9 +12,9 @@ namespace Framework.Extensions
         /// </summary>
         public static Vector3 ProjectRelative(this Vector3 vector, Transform transform, Vector3 axisMask)
         {
-            return  transform.forward   * Vector3.Dot(vector, transform.forward)    * axisMask.x +
+            return  transform.forward   * Vector3.Dot(vector, transform.forward)    * axisMask.z +
                     transform.up        * Vector3.Dot(vector, transform.up)         * axisMask.y +
-                    transform.right     * Vector3.Dot(vector, transform.right)      * axisMask.z;
+                    transform.right     * Vector3.Dot(vector, transform.right)      * axisMask.x;
         }
     }
 }
