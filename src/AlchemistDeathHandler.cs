@@ -24,7 +24,7 @@ public class AlchemistDeathHandler : CoreBehaviour
     protected override void InnerAwake()
     {
         AddGlobalActionHandler<DayDirector.NewDayAction>(this, NewDay);
-        AddGlobalActionHandler<Health.DeadAction>(this, HandleDeath);
+        AddActionHandler<Health.DeadAction>(HandleDeath);
         bag = GetComponent<AlchemistBag>();
     }
 

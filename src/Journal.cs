@@ -1,5 +1,7 @@
 using UnityEngine;
 using Framework.Entities;
+using Framework.InteractionSystem;
+using Framework.Sharing;
 using System.Collections.Generic;
 
 /// <summary>
@@ -62,6 +64,11 @@ public class Journal : CoreBehaviour
     protected override void InnerUpdate()
     {
         
+    }
+
+    void OnDestroy()
+    {
+        ServiceLocator<ActionMediator, NullActionMediator>.Get().Unsubscribe<AddEntryAction>(this);
     }
 
     void AddEntry(AddEntryAction action)

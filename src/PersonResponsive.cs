@@ -66,9 +66,9 @@ public class PersonResponsive : Responsive
             if (dialog != null)
             {
                 string[] dialogs = Journal.LoadText(dialogFile);
-                // Days past the end of the file show the first line; currentDay is 1-based, so on
-                // day 0, before any NewDay action, the index is -1.
-                if (currentDay > dialogs.Length)
+                // Days past the end of the file show the first line, and so does day 0, before any
+                // NewDay action; currentDay is 1-based.
+                if (currentDay > dialogs.Length || currentDay < 1)
                 {
                     dialog.text = dialogs[0];
                 }

@@ -5,8 +5,8 @@ public class WatcherDeathHandler : CoreBehaviour
 {
     protected override void InnerAwake()
     {
-        // This is global, so any DeadAction, from whatever health component, destroys this object.
-        AddGlobalActionHandler<Health.DeadAction>(this, HandleDeath);
+        // Only this object's own Health sends it here, so only a watcher that died is destroyed.
+        AddActionHandler<Health.DeadAction>(HandleDeath);
     }
 
     protected override void InnerUpdate()

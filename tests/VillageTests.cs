@@ -195,6 +195,13 @@ namespace Tests
             string shown = Then("key N", Walk(0, 11));
             Assert.Contains("Entry 3\nSomeone has scratched a watching eye into the stones of the old well.", shown);
             Assert.Null(GameObject.Find("Well"));
+
+            // A destroyed journal hears no more entries.
+            Journal journal = Get<Journal>("Journal");
+            int entries = journal.pages.Sum(page => page.Count);
+            UnityEngine.Object.Destroy(journal.gameObject);
+            Then("frames 1", "key N");
+            Assert.Equal(entries, journal.pages.Sum(page => page.Count));
         }
 
         [Fact]
@@ -342,6 +349,11 @@ namespace Tests
             Assert.Contains("[Text] Papa: The Watchers never came this close before the traveller.", Then("key N", "key N", Walk(-4, 6), "key E", "frames 1"));
             Assert.Contains("[Text] Papa: Morning, alchemist.", Then("key N", "key N", "key N", Walk(-4, 6), "key E", "frames 1"));
             Assert.Equal(9, Bag.medHerbsCount);
+
+            // One made during the day hears no new day before it is spoken to: it answers with the first line.
+            Then("key N");
+            UnityEngine.Object.Instantiate(Resources.Load("Maro"), Vector3.zero, new Quaternion());
+            Assert.Contains("[Text] Maro: You kept me alive.", Then(Walk(-4, -6), "key E", "frames 1"));
         }
 
         [Fact]
