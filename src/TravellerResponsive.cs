@@ -38,10 +38,10 @@ public class TravellerResponsive : Responsive
             respondTimer.Advance();
             if (respondTimer.IsComplete())
             {
-                Announce(new DayDirector.EndDayAction());
-                Announce(new RecoveredAction());
                 respondTimer.Reset();
                 responding = false;
+                Announce(new DayDirector.EndDayAction());
+                Announce(new RecoveredAction());
                 Announce(new AlchemistPlayerInput.UnfreezeAction());
             }
         }
@@ -50,8 +50,9 @@ public class TravellerResponsive : Responsive
     void NewDay(DayDirector.NewDayAction action)
     {
         // The swap happens only on a NewDay where the count equals healCountReq exactly; setting
-        // it to -1 keeps it from firing twice.
-        if(currentHealCount == healCountReq)
+        // it to -1 keeps it from firing twice. A NewDay during a treatment waits for the
+        // treatment's own, so its timer still frees the player.
+        if(currentHealCount == healCountReq && !responding)
         {
             currentHealCount = -1;
             Destroy(gameObject);

@@ -149,6 +149,14 @@ namespace Tests
             Assert.Equal(2, Get<WatcherSpawnerDirector>("WatcherSpawnerDirector").threatLevel);
             Assert.True(PlayerAt.x > 0.5f);
             Assert.NotNull(GameObject.Find("Traveller"));
+
+            // A new day during the last treatment's fade: the player is freed all the same, and Maro comes.
+            Get<TravellerResponsive>("Traveller").healCountReq = 2;
+            Bag.medicineCount = 3;
+            Then("axis Horizontal 0", "key N", Walk(0, -6), "frames 40", "key E", "frames 20", "key N", "frames 200", "axis Horizontal 1", "frames 20");
+            Assert.True(PlayerAt.x > 0.5f);
+            Assert.Null(GameObject.Find("Traveller"));
+            Assert.NotNull(GameObject.Find("Maro(Clone)"));
         }
 
         [Fact]
