@@ -32,16 +32,16 @@ public class AlchemistDestroyAbility : CoreBehaviour
 	{
 		if (bag.destroyCount > 0 && !usedToday)
 		{
-            float lfd = float.MaxValue;
+            float closestDistance = float.MaxValue;
             GameObject closestTownsfolk = null;
 
             Collider[] hitColliders = Physics.OverlapSphere(transform.position, 2f);
 
             for (int i = 0; i < hitColliders.Length; i++)
             {
-                if (hitColliders[i].GetComponent<PersonResponsive>() != null && Vector3.Distance(transform.position, hitColliders[i].transform.position)< lfd)
+                if (hitColliders[i].GetComponent<PersonResponsive>() != null && Vector3.Distance(transform.position, hitColliders[i].transform.position)< closestDistance)
                 {
-                    lfd = Vector3.Distance(transform.position, hitColliders[i].transform.position);
+                    closestDistance = Vector3.Distance(transform.position, hitColliders[i].transform.position);
                     closestTownsfolk = hitColliders[i].gameObject;
                 }
             }

@@ -41,10 +41,10 @@ public class Health : CoreBehaviour
 
     public class HealAction : CoreAction
     {
-        public int damage;
-        public HealAction(int damage)
+        public int amount;
+        public HealAction(int amount)
         {
-            this.damage = damage;
+            this.amount = amount;
         }
     }
 
@@ -74,7 +74,7 @@ public class Health : CoreBehaviour
     private void Heal(HealAction action)
     {
         // Healing is capped at maxHealth, but there is no lower bound.
-        health += action.damage;
+        health += action.amount;
         if (health>maxHealth) { health = maxHealth; }
     }
 }

@@ -49,9 +49,9 @@ public class WanderingBehaviour : CoreBehaviour
         RaycastHit hit;
         // Random.Range with ints excludes the upper bound, so offsets run from -5 to 4; the ray
         // starts 50 above.
-        Vector3 c = startPosition + new Vector3(Random.Range(-5,5), 50, Random.Range(-5, 5));
+        Vector3 rayOrigin = startPosition + new Vector3(Random.Range(-5,5), 50, Random.Range(-5, 5));
         // If nothing is hit, the old target is kept.
-        if (Physics.Raycast(c, Vector3.down, out hit, 100))
+        if (Physics.Raycast(rayOrigin, Vector3.down, out hit, 100))
         {
             targetPosition = hit.point;
         }

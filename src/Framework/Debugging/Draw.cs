@@ -196,23 +196,23 @@ namespace Framework.Debugging
 		}
 
 		/// <summary>
-		/// The 0.2 square sits above and to the left of position, so the point held in Top is the
-		/// bottom-right corner. When state is true, a diagonal runs from it to topLeft.
+		/// The 0.2 square sits above and to the left of position, which is its bottom-right corner.
+		/// When state is true, a diagonal runs from it to topLeft.
 		/// </summary>
 		public static void CheckBox(Vector3 position, bool state, Color color)
 		{
 			if(active){
 				Vector3 right = Vector3.right;
 				Vector3 topRight = position + Vector3.up * 0.2f;
-				Vector3 Top = position;
+				Vector3 bottomRight = position;
 				Vector3 topLeft = position + Vector3.up * 0.2f - right * 0.2f;
 				Vector3 left = position - right * 0.2f;
 				Debug.DrawLine (topRight, topLeft, color);
-				Debug.DrawLine (Top, topRight, color);
-				Debug.DrawLine (Top, left, color);
+				Debug.DrawLine (bottomRight, topRight, color);
+				Debug.DrawLine (bottomRight, left, color);
 				Debug.DrawLine (left, topLeft, color);
 				if(state){
-					Debug.DrawLine (Top, topLeft, color);
+					Debug.DrawLine (bottomRight, topLeft, color);
 				}
 			}
 		}
