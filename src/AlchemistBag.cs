@@ -52,7 +52,7 @@ public class AlchemistBag : CoreBehaviour
 		// and leave 1 herb.
 		if (medHerbsCount >= medicineCost)
 		{
-			medsCraftedAmount = Mathf.FloorToInt((float)medHerbsCount / (float)medicineCost);
+			medsCraftedAmount = Mathf.FloorToInt((float)medHerbsCount / medicineCost);
 			medHerbsCount -= medicineCost * medsCraftedAmount;
 			medicineCount += medsCraftedAmount;
 
@@ -65,7 +65,7 @@ public class AlchemistBag : CoreBehaviour
 		}
 		if (invDropCount >= shadowCost)
 		{
-			shadowCraftedAmount = Mathf.FloorToInt((float)invDropCount / (float)shadowCost);
+			shadowCraftedAmount = Mathf.FloorToInt((float)invDropCount / shadowCost);
 			invDropCount -= shadowCost * shadowCraftedAmount;
 			invisibilityCount += shadowCraftedAmount;
 
@@ -77,7 +77,7 @@ public class AlchemistBag : CoreBehaviour
 		}
 		if (destroyDustCount >= destroyCost)
 		{
-			destroyCraftedAmount = Mathf.FloorToInt((float)destroyDustCount / (float)destroyCost);
+			destroyCraftedAmount = Mathf.FloorToInt((float)destroyDustCount / destroyCost);
 			destroyDustCount -= destroyCost * destroyCraftedAmount;
 			destroyCount += destroyCraftedAmount;
 

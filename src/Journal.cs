@@ -78,7 +78,7 @@ public class Journal : CoreBehaviour
         GetCurrentPage().ForEach(i => total += i.Length);
         // Checked before adding, so one page can end up well over 400 characters;
         // pageMaxEntryCount plays no part here.
-        if ((total) >= 400)
+        if (total >= 400)
         {
             pages.Add(new List<string>());
         }

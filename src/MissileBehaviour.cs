@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class MissileBehaviour : CoreBehaviour
 {
-	public UnityEngine.Vector3 targetPosition;
+	public Vector3 targetPosition;
 
 	public float force = 1;
 
@@ -25,14 +25,13 @@ public class MissileBehaviour : CoreBehaviour
 	{
 		// The spin only changes the transform rotation each frame. The flight comes from the
 		// impulse.
-		transform.Rotate(new UnityEngine.Vector3(5, 5, 5));
+		transform.Rotate(new Vector3(5, 5, 5));
     }
 
     private void OnCollisionEnter(Collision collision)
     {
-        Collider collider = collision.collider;
         // Hurts whatever it hits, then spawns a DestroyField half a unit above the impact.
-        collider.gameObject.Interact(new Health.HurtAction(50));
+        collision.collider.gameObject.Interact(new Health.HurtAction(50));
         Instantiate(Resources.Load("DestroyField"), transform.position + Vector3.up * 0.5f, new Quaternion());
         // The missile is removed on its first collision, so it hits only once.
         Destroy(gameObject);

@@ -173,7 +173,7 @@ namespace Framework.ActorComponents
                 var direction = Quaternion.LookRotation(relativeBearing, transform.up).eulerAngles;
                 transform.rotation = Quaternion.Slerp(
                     transform.rotation, 
-                    Quaternion.Euler(direction) * Quaternion.Euler(0, 0, 0),
+                    Quaternion.Euler(direction),
                     turnSpeed * Time.deltaTime
                 );
             }

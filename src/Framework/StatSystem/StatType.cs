@@ -29,7 +29,7 @@ namespace Framework.StatSystem
         public struct Id
         {
             internal Id(int value) { this.value = value; }
-            public override string ToString() => string.Empty + value;
+            public override string ToString() => value.ToString();
             int value;
         }
 
