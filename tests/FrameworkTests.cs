@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// The framework's jobs (F3–F8), played through the start's framework scene or called as a caller would.
+    /// The framework's parts, played through the start's framework scene or called as a caller would.
     public class FrameworkTests
     {
         public class NullProbe : CoreBehaviour, NullComponentlike
@@ -34,7 +34,6 @@ namespace Tests
         static float Stat(StatType.Id id) { return Get<Attributes>("Player").GetStat(id).GetValue(); }
         static string States(Statable statable) { return string.Join(",", statable.GetState().Select(s => s.ToString())); }
 
-        // F3
         [Fact]
         public void WalkingThroughTheConsumablesTakesTheirEffects()
         {
@@ -46,7 +45,6 @@ namespace Tests
             Assert.Equal(2, Stat(StatType.WalkSpeed));
         }
 
-        // F4
         [Fact]
         public void ThePlayerWalksWhereTheBoomLooksAndTheBoomTurnsAndKeepsTheCameraInView()
         {
@@ -100,7 +98,6 @@ namespace Tests
             Assert.True(legs.GetComponent<Rigidbody>().velocity.y < rising);
         }
 
-        // F5
         [Fact]
         public void EEquipsTheGunAtTheBoneOverAnyHeldOneAndQDropsIt()
         {
@@ -146,7 +143,6 @@ namespace Tests
             Assert.Equal("Idle", States(slot));
         }
 
-        // F6
         [Fact]
         public void TheLevelSaverWritesItsObjectAsXmlAndFEmptiesTheFile()
         {
@@ -202,7 +198,6 @@ namespace Tests
             Assert.Throws<KeyNotFoundException>(() => counter.Load(input.Save(new ObjectDataMap())));
         }
 
-        // F7
         [Fact]
         public void PositionTimerLogsTheTimeFromStartToFinish()
         {
@@ -269,7 +264,6 @@ namespace Tests
             }
         }
 
-        // F8
         [Fact]
         public void TheSmallPartsLogPushMoveAndFaceTheCamera()
         {
@@ -303,7 +297,7 @@ namespace Tests
             Assert.Throws<ArgumentException>(() => NullComponentsLocator.Get().Get<Attributes>());
         }
 
-        // The rules the jobs rest on.
+        // The rules they rest on.
         [Fact]
         public void ScalesAddAShareOfTheBaseShiftsAddAndASuperstatsModifiersComeFirst()
         {

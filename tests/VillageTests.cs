@@ -68,10 +68,10 @@ namespace Tests
             return UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.transform.parent.name == "LabelUI(Clone)").Select(t => t.text).ToArray();
         }
 
-        // ---- The jobs ----
+        // ---- What the village does ----
 
         [Fact]
-        public void G1_TheAxesWalkThePlayerAndTheSpriteFacesTheWay()
+        public void TheAxesWalkThePlayerAndTheSpriteFacesTheWay()
         {
             Village("axis Vertical 1", "frames 30");
             Animator animator = Get<Animator>("Visual");
@@ -89,7 +89,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G2_TheNearestThingShowsItsNameAndEUsesIt()
+        public void TheNearestThingShowsItsNameAndEUsesIt()
         {
             Assert.Contains("[Text] Crimson Herbs", Village(Walk(0, 6)));
             Assert.Equal(new[] { "Crimson Herbs" }, Labels());
@@ -100,7 +100,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G3_HerbsFeathersAndGemsGoIntoTheBagAndThePickupsHide()
+        public void HerbsFeathersAndGemsGoIntoTheBagAndThePickupsHide()
         {
             string shown = Village(Walk(0, 6), "key E", Walk(4, 0), "key E", Walk(4, 0), "key E", "frames 1");
             Assert.Contains("[HerbText] x1", shown);
@@ -112,7 +112,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G4_TheTableTurnsPapasHerbsIntoMedicine()
+        public void TheTableTurnsPapasHerbsIntoMedicine()
         {
             string shown = Village(Walk(-4, 6), "key E", Walk(10, -6), "key E", "frames 1");
             Assert.Contains("Three crimson herbs make a bowl of medicine.", shown);
@@ -122,7 +122,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G5_PapaGivesHerbsAndTheDaysLineWhichHidesAfterFiveSeconds()
+        public void PapaGivesHerbsAndTheDaysLineWhichHidesAfterFiveSeconds()
         {
             string shown = Village(Walk(-4, 6), "key E", "frames 1");
             Assert.Contains("Papa responds. You are talking to them.", shown);
@@ -135,7 +135,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G6_ATreatmentTakesThreeMedicineFreezesFadesAndEndsTheDay()
+        public void ATreatmentTakesThreeMedicineFreezesFadesAndEndsTheDay()
         {
             Village();
             Bag.medicineCount = 4;
@@ -160,7 +160,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G7_TheBedFreezesFadesEndsTheDayAndUnfreezes()
+        public void TheBedFreezesFadesEndsTheDayAndUnfreezes()
         {
             Village(Walk(-6, 0), "frames 100", "key E", "axis Horizontal 1", "frames 100");
             Assert.Equal(1, Day);
@@ -175,7 +175,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G8_NEndsTheDayAndTheMarkedVillagerIsGoneTheNextDay()
+        public void NEndsTheDayAndTheMarkedVillagerIsGoneTheNextDay()
         {
             Village(Walk(-4, 6));
             Bag.destroyCount = 1;
@@ -192,7 +192,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G9_JTogglesTheJournalAndTheWellWritesFromDayTwoOnce()
+        public void JTogglesTheJournalAndTheWellWritesFromDayTwoOnce()
         {
             Village("key J");
             Assert.Null(GameObject.Find("JournalDisplay"));
@@ -213,7 +213,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G10_TheScreenShowsCountsFadesInAndShakesWhenHurt()
+        public void TheScreenShowsCountsFadesInAndShakesWhenHurt()
         {
             Assert.Contains("[MedicineCount] x0\n[ShadowCount] x0\n[DestroyCount] x0\n[HerbText] x0", Village("frames 1"));
             Assert.True(Fade > 0.95f);
@@ -229,7 +229,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G11_AHurtPlayerIsHealedByMedicineAndRevivedOnANewDay()
+        public void AHurtPlayerIsHealedByMedicineAndRevivedOnANewDay()
         {
             Village();
             Bag.medicineCount = 1;
@@ -248,7 +248,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G12_ACloakingPotionHidesThePlayerFromTheWatchersForFiveSeconds()
+        public void ACloakingPotionHidesThePlayerFromTheWatchersForFiveSeconds()
         {
             Village();
             Bag.invisibilityCount = 1;
@@ -269,7 +269,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G13_ADeathShardMarksTheNearestVillagerOnceADay()
+        public void ADeathShardMarksTheNearestVillagerOnceADay()
         {
             Village(Walk(-4, 6));
             Bag.destroyCount = 2;
@@ -283,7 +283,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G14_AWatcherSpotsThePlayerKeepsItsDistanceFiresAndLosesItUnseen()
+        public void AWatcherSpotsThePlayerKeepsItsDistanceFiresAndLosesItUnseen()
         {
             Village(Walk(0, -12));
             WatcherLogic watcher = Watchers.Single();
@@ -306,7 +306,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G15_TheDoorMovesThePlayerAndThePlatformLoopsItsWaypoints()
+        public void TheDoorMovesThePlayerAndThePlatformLoopsItsWaypoints()
         {
             Village();
             Transform platform = GameObject.Find("Platform").transform;
@@ -327,7 +327,7 @@ namespace Tests
             Assert.InRange(PlayerAt.z, 11.9f, 12.1f);
         }
 
-        // ---- The rules they rest on ----
+        // ---- The rules it rests on ----
 
         [Fact]
         public void CraftingUsesAllItCanAndAddsEachIntroOnlyAtTheFirstCraft()
