@@ -79,7 +79,7 @@ namespace UnityEngine
         const double D2R = Math.PI / 180.0, R2D = 180.0 / Math.PI;
 
         /// Unit length; a zero (or non-finite) quaternion gives identity.
-        static Quaternion Unit(Quaternion q)
+        internal static Quaternion Unit(Quaternion q)
         {
             double n = Math.Sqrt((double)q.x * q.x + (double)q.y * q.y + (double)q.z * q.z + (double)q.w * q.w);
             if (n < 1e-12 || double.IsNaN(n) || double.IsInfinity(n)) return identity;

@@ -26,7 +26,7 @@ namespace UnityEngine
         internal Quaternion localRotation
         {
             get { return localRot; }
-            set { localRot = Normalized(value); }
+            set { localRot = Quaternion.Unit(value); }
         }
 
         public Vector3 localScale
@@ -59,8 +59,8 @@ namespace UnityEngine
             }
             set
             {
-                Quaternion q = Normalized(value);
-                localRot = parentTransform == null ? q : Normalized(Quaternion.Inverse(parentTransform.rotation) * q);
+                Quaternion q = Quaternion.Unit(value);
+                localRot = parentTransform == null ? q : Quaternion.Unit(Quaternion.Inverse(parentTransform.rotation) * q);
             }
         }
 
@@ -176,14 +176,6 @@ namespace UnityEngine
         static Vector3 Divide(Vector3 a, Vector3 b)
         {
             return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
-        }
-
-        // A zero quaternion (new Quaternion()) counts as no turn.
-        static Quaternion Normalized(Quaternion q)
-        {
-            float n = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-            if (n < 1e-6f) return new Quaternion(0, 0, 0, 1);
-            return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
         }
     }
 }
