@@ -13,6 +13,7 @@ using Framework.StatSystem;
 using Framework.Utility;
 using UnityEngine;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
@@ -30,7 +31,6 @@ namespace Tests
             public void Ignite(Spark spark) { stateMachine.Ignite(spark); }
         }
 
-        static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
         static float Stat(StatType.Id id) { return Get<Attributes>("Player").GetStat(id).GetValue(); }
         static string States(Statable statable) { return string.Join(",", statable.GetState().Select(s => s.ToString())); }
 

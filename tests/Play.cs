@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Example;
+using UnityEngine;
 
 namespace Tests
 {
@@ -35,6 +36,14 @@ namespace Tests
                 Console.SetOut(console);
             }
             return output.ToString();
+        }
+
+        /// <summary>
+        /// The component of that type on the active object of that name.
+        /// </summary>
+        public static T Get<T>(string name)
+        {
+            return GameObject.Find(name).GetComponent<T>();
         }
     }
 }

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
@@ -47,11 +48,6 @@ namespace Tests
             }
             Assert.True(done());
             return shown;
-        }
-
-        static T Get<T>(string name)
-        {
-            return GameObject.Find(name).GetComponent<T>();
         }
 
         static AlchemistBag Bag { get { return Get<AlchemistBag>("Player"); } }
